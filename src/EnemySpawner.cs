@@ -167,8 +167,8 @@ public class EnemySpawner : MonoBehaviour
         Scripts.gameManager.AddKilledEnemy();
         if (spawnAfterDestroy)
         {
-            // The drop spawns at the spawner's own position, not at the enemy's.
-            var g = Instantiate(spawnAfterDestroy, transform.position + new Vector3(0,1,0),Quaternion.identity);
+            // The drop spawns where the enemy died.
+            var g = Instantiate(spawnAfterDestroy, enemy.transform.position + new Vector3(0,1,0),Quaternion.identity);
             // With the float overload of Random.Range, the cast truncates, so a range of (10, 20)
             // gives 10 through 19, and 20 only in the rare case where the float result is exactly
             // 20.

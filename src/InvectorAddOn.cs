@@ -199,7 +199,7 @@ public class InvectorAddOn : MonoBehaviour
             HungerThirstElements.CurrentThirst = 0f;
             HungerThirstElements.CurrentRest = 0f;
             HungerThirstElements.CurrentBreath = 0f;
-            HungerThirstElements.CurrentBodyTemp = HungerThirstElements.MaxBodyTemp;
+            HungerThirstElements.CurrentBodyTemp = HungerThirstElements.NormalBodyTemp;
 
             if (PlayerLevel.LevelUpFeatures.m_LevelUpSound != null)
             {
