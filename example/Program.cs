@@ -130,7 +130,7 @@ static class Program
         void Report(string when)
         {
             var h = addOn.HungerThirstElements;
-            Console.WriteLine($"[{Time.time,5:F1}s] {when}: enemies spawned {spawner.enemiesList.Count}, active {spawner.GetActiveEnemyCount()}, " +
+            Console.WriteLine($"[{Time.time,5:F1}s] {when}: enemies in the pool {spawner.enemiesList.Count}, active {spawner.GetActiveEnemyCount()}, " +
                 $"kills {manager.killedEnemies}, money {manager.money}, level {addOn.Level} ({addOn.PlayerLevel.LevelUpUIElements.UI_MyLevelNumber.text}), " +
                 $"hunger {h.CurrentHunger:F2}, body temp {h.CurrentBodyTemp:F1}, frost {camera.GetComponent<FrostEffect>().FrostAmount:F2}");
         }
