@@ -114,6 +114,12 @@ namespace UnityEngine
             if (b.enabled && b.gameObject.activeInHierarchy) Send(b, "OnEnable");
         }
 
+        static void Sleep(MonoBehaviour b)
+        {
+            if (b.enabled && b.awoken) Send(b, "OnDisable");
+            StopCoroutines(b);
+        }
+
         /// <summary>Sends Awake, OnEnable or OnDisable where an object's activity in the hierarchy changed.</summary>
         internal static void RefreshActivity(GameObject g)
         {
@@ -124,11 +130,7 @@ namespace UnityEngine
                 foreach (var b in g.components.OfType<MonoBehaviour>().ToList())
                 {
                     if (now) Wake(b);
-                    else
-                    {
-                        if (b.enabled && b.awoken) Send(b, "OnDisable");
-                        StopCoroutines(b);
-                    }
+                    else Sleep(b);
                 }
             }
             foreach (var child in g.transform.children.ToList()) RefreshActivity(child.gameObject);
@@ -208,11 +210,7 @@ namespace UnityEngine
             }
             else if (obj is Component c)
             {
-                if (c is MonoBehaviour b)
-                {
-                    if (b.awoken && b.enabled && b.gameObject.activeInHierarchy) Send(b, "OnDisable");
-                    StopCoroutines(b);
-                }
+                if (c is MonoBehaviour b && b.gameObject.activeInHierarchy) Sleep(b);
                 if (!(c is Transform)) c.gameObject.components.Remove(c);
             }
             obj.destroyed = true;
