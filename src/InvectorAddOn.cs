@@ -648,9 +648,9 @@ public class InvectorAddOn : MonoBehaviour
                 GettingCold();
             }
 
-            // Saves the real stats before overwriting them with 99999. The < 99999 check skips the
-            // save once the god values are in place.
-            if (Extra.Cheatcodes.GodMode && InvectorBridge.myController.currentHealth < 99999)
+            // Saves the real stats before overwriting them with 99999. DoOnce skips the save once
+            // the god values are in place, even after damage taken during god mode.
+            if (Extra.Cheatcodes.GodMode && InvectorBridge.myController.currentHealth < 99999 && DoOnce)
             {
                 Extra.Cheatcodes.OldCurrentHealth = InvectorBridge.myController.currentHealth;
                 Extra.Cheatcodes.OldCurrentStamina = InvectorBridge.myController.currentStamina;

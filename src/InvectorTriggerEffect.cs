@@ -160,8 +160,8 @@ public class InvectorTriggerEffect : MonoBehaviour
 				other.GetComponentInParent<InvectorAddOn>().HungerThirstElements.isGettingCold = false;
 
 				//Fix Health and Stamina
-				other.GetComponentInParent<InvectorAddOn>().InvectorStats.Vcurrent_health = other.GetComponentInParent<InvectorAddOn>().InvectorStats.VMaxhealth;
-				other.GetComponentInParent<InvectorAddOn>().InvectorStats.Vcurrent_stamina = other.GetComponentInParent<InvectorAddOn>().InvectorStats.VMaxstamina;
+				other.GetComponentInParent<InvectorAddOn>().InvectorBridge.myController.currentHealth = other.GetComponentInParent<InvectorAddOn>().InvectorStats.VMaxhealth;
+				other.GetComponentInParent<InvectorAddOn>().InvectorBridge.myController.currentStamina = other.GetComponentInParent<InvectorAddOn>().InvectorStats.VMaxstamina;
 
 				//Restore Body Temp
 				other.GetComponentInParent<InvectorAddOn>().HungerThirstElements.CurrentBodyTemp = other.GetComponentInParent<InvectorAddOn>().HungerThirstElements.NormalBodyTemp;

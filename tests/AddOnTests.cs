@@ -212,6 +212,8 @@ public class AddOnTests : SceneTest
         addOn.Extra.Cheatcodes.GodMode = true;
         Step(2);
         Assert.Equal((99999f, 99999f, 99999f, 99999f), (controller.currentHealth, controller.maxHealth, controller.currentStamina, controller.maxStamina));
+        controller.currentHealth -= 500;
+        Step();
         addOn.Extra.Cheatcodes.GodMode = false;
         Step();
         Assert.Equal((80f, 100f, 200f, 200f), (controller.currentHealth, controller.maxHealth, controller.currentStamina, controller.maxStamina));

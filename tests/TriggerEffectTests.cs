@@ -37,7 +37,7 @@ public class TriggerEffectTests : SceneTest
     }
 
     [Fact]
-    public void Fire_KeepsColdOffUntilLeft_Bed_ResetsTheMetersAndTemperature()
+    public void Fire_KeepsColdOffUntilLeft_Bed_ResetsTheMetersTemperatureHealthAndStamina()
     {
         var addOn = AddOnPlayer();
         var h = addOn.HungerThirstElements;
@@ -51,7 +51,10 @@ public class TriggerEffectTests : SceneTest
         Assert.True(h.isGettingCold);
         (h.CurrentHunger, h.CurrentThirst, h.CurrentRest, h.CurrentBreath, h.CurrentBodyTemp) = (40, 40, 40, 40, 60);
         h.isHoldingBreath = h.isGettingHot = true;
+        var controller = addOn.InvectorBridge.myController;
+        (controller.currentHealth, controller.currentStamina) = (40, 50);
         Walk(addOn, 20, 2);
+        Assert.Equal((100f, 200f), (controller.currentHealth, controller.currentStamina));
         Assert.Equal((0f, 0f, 0f, 0f, 98.5f), (h.CurrentHunger, h.CurrentThirst, h.CurrentRest, h.CurrentBreath, h.CurrentBodyTemp));
         Assert.Equal((false, false, false), (h.isGettingCold, h.isGettingHot, h.isHoldingBreath));
     }
