@@ -296,9 +296,7 @@ public class InvectorAddOn : MonoBehaviour
             }
             if (HungerThirstElements.UI_BodyTempFillImage != null)
             {
-                // fillAmount is kept in the range 0 to 1, so 98.5 shows a full bar until Update
-                // writes the real ratio, and Update does that only when UseBodyTemp is on.
-                HungerThirstElements.UI_BodyTempFillImage.fillAmount = HungerThirstElements.NormalBodyTemp;
+                HungerThirstElements.UI_BodyTempFillImage.fillAmount = HungerThirstElements.NormalBodyTemp / HungerThirstElements.MaxBodyTemp;
             }
             if (PlayerLevel.LevelUpUIElements.UI_MyLevelUpSplashText != null)
             {
@@ -344,11 +342,10 @@ public class InvectorAddOn : MonoBehaviour
             InvectorStats.RecoveryStats.VhealthRecoveryDelay = InvectorBridge.myController.healthRecoveryDelay;
             InvectorStats.RecoveryStats.VstaminaRecovery = InvectorBridge.myController.staminaRecovery;
 
-            // The mirror value is lowered here, but line 270 overwrites it from the controller on
-            // the next frame.
+            // From half hunger, the controller's health drops by 1 each frame.
             if (HungerThirstElements.CurrentHunger >= (HungerThirstElements.MaxHunger / 2))
             {
-                InvectorStats.Vcurrent_health -= 1;
+                InvectorBridge.myController.currentHealth -= 1;
             }
 
             if (InvectorBridge.hudController.damaged && InvectorBridge.DamageSplashScreens.Length > 0)
@@ -679,8 +676,7 @@ public class InvectorAddOn : MonoBehaviour
     /// <summary>
     /// Plays a clip at this object's position. It uses a copy of the bridge's audio prefab, or a
     /// new object with an AudioSource when no prefab is set. The prefab must carry an AudioSource
-    /// for GetComponent to return one. The created object is not destroyed here, so one is left
-    /// behind per call.
+    /// for GetComponent to return one. The created object is destroyed once the clip ends.
     /// </summary>
     public void PlayNextLevelSound(AudioClip playsound)
     {
@@ -703,6 +699,7 @@ public class InvectorAddOn : MonoBehaviour
             AudioClip OaAudioSet = playsound;
 
             PlayOasound.PlayOneShot(OaAudioSet);
+            Destroy(oasoundObject, OaAudioSet.length);
         }
     }
 
@@ -1304,7 +1301,7 @@ public class InvectorAddOn : MonoBehaviour
                                                         HungerThirstElements.BodyTempModifier;
             }
 
-            if (HungerThirstElements.CurrentBodyTemp < HungerThirstElements.MaxBodyTemp + 20 && HungerThirstElements.UI_HeatedScreenOverlay != null)
+            if (HungerThirstElements.CurrentBodyTemp <= HungerThirstElements.NormalBodyTemp + 10 && HungerThirstElements.UI_HeatedScreenOverlay != null)
             {
                 HungerThirstElements.UI_HeatedScreenOverlay.CrossFadeAlpha(
                     0, 5f, false);

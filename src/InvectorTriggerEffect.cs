@@ -204,7 +204,7 @@ public class InvectorTriggerEffect : MonoBehaviour
 
 	/// <summary>
 	/// The sound plays from a separate object, so it keeps playing after the pickup is destroyed.
-	/// That object is not removed here.
+	/// That object is destroyed once the clip ends.
 	/// </summary>
 	public void PlaySound(AudioClip playsound)
 	{
@@ -223,6 +223,7 @@ public class InvectorTriggerEffect : MonoBehaviour
 			AudioClip clSound = playsound;
 			audSrc.volume = 2;
 			audSrc.PlayOneShot (clSound);
+			Destroy (gameObject, clSound ? clSound.length : 0f);
 		}
 	}
 }

@@ -84,9 +84,9 @@ public class AddOnTests : SceneTest
         addOn.InvectorBridge.myController.currentHealth = 50;
         Step(4);
         Assert.Equal(new[] { 50.1f, 20.3f, 10.05f, 6.5f }, new[] { h.CurrentHunger, h.CurrentThirst, h.CurrentRest, h.CurrentBreath }, (a, b) => System.Math.Abs(a - b) < 1e-3);
-        // Each fill shows the value before this frame's rise.
+        // Each meter's fill shows the value before this frame's rise; half hunger took 1 health a frame.
         var fills = new[] { h.UI_HungerFillImage, h.UI_ThirstFillImage, h.UI_RestFillImage, h.UI_BreathFillImage, addOn.InvectorBridge.UI_HealthFillImage, addOn.InvectorBridge.UI_StaminaFillImage };
-        Assert.Equal(new[] { 0.50075f, 0.20225f, 0.100375f, 0.6125f, 0.5f, 1f }, System.Array.ConvertAll(fills, f => f.fillAmount), (a, b) => System.Math.Abs(a - b) < 1e-4);
+        Assert.Equal(new[] { 0.50075f, 0.20225f, 0.100375f, 0.6125f, 0.46f, 1f }, System.Array.ConvertAll(fills, f => f.fillAmount), (a, b) => System.Math.Abs(a - b) < 1e-4);
     }
 
     [Fact]
@@ -135,7 +135,8 @@ public class AddOnTests : SceneTest
         Step(4);
         Assert.Equal((100f, 100f, 0f), (h.CurrentHunger, h.CurrentThirst, h.CurrentBreath));
         Assert.Equal(200f - 65f, controller.currentStamina, 1e-3);
-        Assert.Equal(100f - 2f, controller.currentHealth, 1e-3);
+        // Full thirst drains 2 health a second, and hunger past half takes 1 a frame.
+        Assert.Equal(100f - 2f - 4f, controller.currentHealth, 1e-3);
         Assert.Equal(55f, mana.CurrentMana, 1e-3);
         Assert.Same(splash, addOn.InvectorBridge.hudController.damageImage);
         mana.IsSpellCasting = true;

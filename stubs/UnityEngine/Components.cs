@@ -61,7 +61,11 @@ namespace UnityEngine
 
     public class MeshRenderer : Renderer { }
 
-    public class AudioClip : Object { }
+    public class AudioClip : Object
+    {
+        /// <summary>The clip's length in seconds.</summary>
+        public float length;
+    }
 
     public class AudioListener : Behaviour { }
 
